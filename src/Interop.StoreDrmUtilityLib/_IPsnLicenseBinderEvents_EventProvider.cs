@@ -1,0 +1,104 @@
+namespace StoreDrmUtilityLib
+{
+
+using System;
+using System.Runtime.InteropServices;
+
+using System.Collections;
+using System.Threading;
+using System.Runtime.InteropServices.ComTypes;
+
+internal sealed partial class _IPsnLicenseBinderEvents_EventProvider : _IPsnLicenseBinderEvents_Event, IDisposable
+{
+    [System.NonSerialized()]
+    private IConnectionPointContainer m_ConnectionPointContainer;
+    
+    [System.NonSerialized()]
+    private System.Collections.ArrayList m_aEventSinkHelpers;
+    
+    [System.NonSerialized()]
+    private global::System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+    
+    private void Init()
+    {
+        global::System.Runtime.InteropServices.ComTypes.IConnectionPoint tempConnectionPoint = null;
+        System.Guid tempGuid = new System.Guid(new byte[] { 70, 84, 56, 239, 81, 0, 63, 72, 161, 111, 90, 37, 132, 85, 99, 49 });
+        m_ConnectionPointContainer.FindConnectionPoint(ref tempGuid, out tempConnectionPoint);
+        m_ConnectionPoint = tempConnectionPoint;
+        m_aEventSinkHelpers = new System.Collections.ArrayList();
+    }
+    
+    public void add_Fire_InstallProgress(global::StoreDrmUtilityLib._IPsnLicenseBinderEvents_Fire_InstallProgressEventHandler handler)
+    {
+        System.Threading.Monitor.Enter(this);
+        try
+        {
+            if ((m_ConnectionPoint == null))
+            {
+                Init();
+            }
+            global::StoreDrmUtilityLib._IPsnLicenseBinderEvents_SinkHelper tempSinkHelper = new global::StoreDrmUtilityLib._IPsnLicenseBinderEvents_SinkHelper();
+            int tempCookie = new int();
+            m_ConnectionPoint.Advise(tempSinkHelper, out tempCookie);
+            tempSinkHelper.m_dwCookie = tempCookie;
+            tempSinkHelper.m_Fire_InstallProgressDelegate = handler;
+            m_aEventSinkHelpers.Add(tempSinkHelper);
+        }
+        finally
+        {
+            System.Threading.Monitor.Exit(this);
+        }
+    }
+    
+    public void remove_Fire_InstallProgress(global::StoreDrmUtilityLib._IPsnLicenseBinderEvents_Fire_InstallProgressEventHandler handler)
+    {
+        int tempCounter;
+        System.Threading.Monitor.Enter(this);
+        try
+        {
+            if ((m_aEventSinkHelpers != null))
+            {
+                tempCounter = 0;
+                int tempCount = m_aEventSinkHelpers.Count;
+                while ((tempCounter < tempCount))
+                {
+                    global::StoreDrmUtilityLib._IPsnLicenseBinderEvents_SinkHelper tempSinkHelper = ((global::StoreDrmUtilityLib._IPsnLicenseBinderEvents_SinkHelper)(m_aEventSinkHelpers[tempCounter]));
+                    if (((tempSinkHelper.m_Fire_InstallProgressDelegate != null) 
+                                && tempSinkHelper.m_Fire_InstallProgressDelegate.Equals(handler)))
+                    {
+                        m_aEventSinkHelpers.RemoveAt(tempCounter);
+                        m_ConnectionPoint.Unadvise(tempSinkHelper.m_dwCookie);
+                        if ((tempCount > 1))
+                        {
+                            break;
+                        }
+                        else
+                        {
+                            System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                            m_ConnectionPoint = null;
+                            m_aEventSinkHelpers = null;
+                            break;
+                        }
+                    }
+                    tempCounter = (tempCounter + 1);
+                }
+            }
+        }
+        finally
+        {
+            System.Threading.Monitor.Exit(this);
+        }
+    }
+    
+    public _IPsnLicenseBinderEvents_EventProvider(object objToConvert)
+    {
+        m_ConnectionPointContainer = ((IConnectionPointContainer)(objToConvert));
+    }
+    
+    public void Dispose()
+    {
+        Finalize();
+        System.GC.SuppressFinalize(this);
+    }
+}
+}

@@ -1,0 +1,28 @@
+namespace StoreDrmUtilityLib
+{
+using System.Runtime.InteropServices;
+
+[global::System.Runtime.InteropServices.TypeLibType(global::System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
+[global::System.Runtime.InteropServices.ClassInterface(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
+public sealed class _IPsnLicenseBinderEvents_SinkHelper : global::StoreDrmUtilityLib._IPsnLicenseBinderEvents
+{
+    
+    public _IPsnLicenseBinderEvents_Fire_InstallProgressEventHandler m_Fire_InstallProgressDelegate;
+    
+    public int m_dwCookie;
+    
+    public void Fire_InstallProgress(int enumProgressType, string bstrFileName, ulong uTotal, ulong uCurrent, [In, Out] ref bool pbContinue)
+    {
+        if ((m_Fire_InstallProgressDelegate != null))
+        {
+            m_Fire_InstallProgressDelegate(enumProgressType, bstrFileName, uTotal, uCurrent, ref pbContinue);
+        }
+    }
+    
+    internal _IPsnLicenseBinderEvents_SinkHelper()
+    {
+        m_dwCookie = 0;
+        m_Fire_InstallProgressDelegate = null;
+    }
+}
+}
