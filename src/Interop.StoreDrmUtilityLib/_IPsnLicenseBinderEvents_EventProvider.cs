@@ -90,6 +90,40 @@ internal sealed partial class _IPsnLicenseBinderEvents_EventProvider : _IPsnLice
         }
     }
     
+    event global::StoreDrmUtilityLib._IPsnLicenseBinderEvents_Fire_InstallProgressEventHandler global::StoreDrmUtilityLib._IPsnLicenseBinderEvents_Event.Fire_InstallProgress
+    {
+        add
+        {
+            add_Fire_InstallProgress(value);
+        }
+        remove
+        {
+            remove_Fire_InstallProgress(value);
+        }
+    }
+    
+    public void Finalize()
+    {
+        System.Threading.Monitor.Enter(this);
+        try
+        {
+            if ((m_ConnectionPoint != null))
+            {
+                foreach (global::StoreDrmUtilityLib._IPsnLicenseBinderEvents_SinkHelper tempSinkHelper in m_aEventSinkHelpers)
+                {
+                    m_ConnectionPoint.Unadvise(tempSinkHelper.m_dwCookie);
+                }
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                m_ConnectionPoint = null;
+                m_aEventSinkHelpers = null;
+            }
+        }
+        finally
+        {
+            System.Threading.Monitor.Exit(this);
+        }
+    }
+    
     public _IPsnLicenseBinderEvents_EventProvider(object objToConvert)
     {
         m_ConnectionPointContainer = ((IConnectionPointContainer)(objToConvert));
