@@ -7,7 +7,8 @@ typedef int32_t HRESULT;
 typedef void *Method;
 typedef struct { Method *vtbl; } Unknown;
 typedef HRESULT (*Fire)(Unknown *, HRESULT, void *, uint64_t, uint64_t, int16_t *);
-typedef struct { Method *container, *point; uint32_t refs; Unknown *sinks[8]; } Binder;
+enum { SINKS = 8 };
+typedef struct { Method *container, *point; uint32_t refs; Unknown *sinks[SINKS]; } Binder;
 
 /* GUIDs as laid out in memory: IUnknown, IConnectionPointContainer, IConnectionPoint, _IPsnLicenseBinderEvents. */
 static const uint8_t unknown[16] = { [8] = 0xC0, [15] = 0x46 };
@@ -47,7 +48,7 @@ static uint32_t PointRelease(Method **self) { return Release(from_point(self)); 
 static HRESULT Advise(Method **self, Unknown *sink, uint32_t *cookie)
 {
     Binder *b = from_point(self);
-    for (uint32_t i = 0; i < 8; i++)
+    for (uint32_t i = 0; i < SINKS; i++)
         if (!b->sinks[i])
         {
             HRESULT hr = ((HRESULT (*)(Unknown *, const uint8_t *, void **))sink->vtbl[0])(sink, events, (void **)&b->sinks[i]);
@@ -59,7 +60,7 @@ static HRESULT Advise(Method **self, Unknown *sink, uint32_t *cookie)
 static HRESULT Unadvise(Method **self, uint32_t cookie)
 {
     Binder *b = from_point(self);
-    Unknown *sink = cookie - 1 < 8 ? b->sinks[cookie - 1] : NULL;
+    Unknown *sink = cookie - 1 < SINKS ? b->sinks[cookie - 1] : NULL;
     if (!sink)
         return CONNECT_E_NOCONNECTION;
     b->sinks[cookie - 1] = NULL;
@@ -81,7 +82,7 @@ Binder *CreateBinder(void)
 int FireInstallProgress(Binder *b, HRESULT current, void *description, uint64_t installed, uint64_t total)
 {
     int16_t cancel = 0;
-    for (int i = 0; i < 8; i++)
+    for (int i = 0; i < SINKS; i++)
         if (b->sinks[i])
             ((Fire)b->sinks[i]->vtbl[7])(b->sinks[i], current, description, installed, total, &cancel);
     return cancel != 0;
