@@ -11,11 +11,11 @@ public sealed class _IPsnLicenseBinderEvents_SinkHelper : global::StoreDrmUtilit
     
     public int m_dwCookie;
     
-    public void Fire_InstallProgress(int hrCurrent, string bstrErrDescription, ulong ullNumOfBytesInstalled, ulong ullTotalNumObBytes, [In, Out] ref bool pbCancelInstall)
+    public void Fire_InstallProgress(int hrCurrent, string bstrErrDescription, ulong ullNumOfBytesInstalled, ulong ullTotalNumOfBytes, [In, Out] ref bool pbCancelInstall)
     {
         if ((m_Fire_InstallProgressDelegate != null))
         {
-            m_Fire_InstallProgressDelegate(hrCurrent, bstrErrDescription, ullNumOfBytesInstalled, ullTotalNumObBytes, ref pbCancelInstall);
+            m_Fire_InstallProgressDelegate(hrCurrent, bstrErrDescription, ullNumOfBytesInstalled, ullTotalNumOfBytes, ref pbCancelInstall);
         }
     }
     
