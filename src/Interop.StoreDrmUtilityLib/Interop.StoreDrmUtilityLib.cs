@@ -8,7 +8,7 @@ namespace StoreDrmUtilityLib
     
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("EF385446-0051-483F-A16F-5A2584556331")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((System.Int16)(4096)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable)]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
     public interface _IPsnLicenseBinderEvents
     {
