@@ -21,10 +21,8 @@ internal sealed partial class _IPsnLicenseBinderEvents_EventProvider : _IPsnLice
     
     private void Init()
     {
-        global::System.Runtime.InteropServices.ComTypes.IConnectionPoint tempConnectionPoint = null;
-        System.Guid tempGuid = new System.Guid(new byte[] { 70, 84, 56, 239, 81, 0, 63, 72, 161, 111, 90, 37, 132, 85, 99, 49 });
-        m_ConnectionPointContainer.FindConnectionPoint(ref tempGuid, out tempConnectionPoint);
-        m_ConnectionPoint = tempConnectionPoint;
+        System.Guid tempGuid = typeof(global::StoreDrmUtilityLib._IPsnLicenseBinderEvents).GUID;
+        m_ConnectionPointContainer.FindConnectionPoint(ref tempGuid, out m_ConnectionPoint);
         m_aEventSinkHelpers = new System.Collections.ArrayList();
     }
     
@@ -38,7 +36,7 @@ internal sealed partial class _IPsnLicenseBinderEvents_EventProvider : _IPsnLice
                 Init();
             }
             global::StoreDrmUtilityLib._IPsnLicenseBinderEvents_SinkHelper tempSinkHelper = new global::StoreDrmUtilityLib._IPsnLicenseBinderEvents_SinkHelper();
-            int tempCookie = new int();
+            int tempCookie;
             m_ConnectionPoint.Advise(tempSinkHelper, out tempCookie);
             tempSinkHelper.m_dwCookie = tempCookie;
             tempSinkHelper.m_Fire_InstallProgressDelegate = handler;
